@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Threading;
 using System.Diagnostics;
 using System.Security.Cryptography;
-using Gartevan.UI;
+using UI;
 using Gartevan.Logic;
 
 namespace Gartevan
@@ -80,6 +80,7 @@ namespace Gartevan
 			// An empty location means none was saved, so the window stays at CenterScreen.
 			if (!mOptions.Location.IsEmpty)
 			{
+				StartPosition = FormStartPosition.Manual;
 				Location = mOptions.Location;
 			}
 			mResetAll.Tip.SetToolTip(mResetAll, "Reset all");

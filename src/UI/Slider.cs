@@ -313,11 +313,11 @@ namespace UI
 		/// <summary>
 		/// The filter sees messages for the whole application, so it acts only on those sent to
 		/// this control's own handle. Returning true consumes an arrow key so it does no default
-		/// navigation; tab is passed on.
+		/// navigation; tab is passed on. Only key-down (0x100) counts, so one press is one step.
 		/// </summary>
 		public bool PreFilterMessage(ref Message m)
 		{
-			if (m.HWnd == this.Handle)
+			if (m.HWnd == this.Handle && m.Msg == 0x100)
 			{
 				int param = (int)m.WParam;
 
