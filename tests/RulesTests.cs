@@ -63,8 +63,7 @@ namespace Tests
 			slider.Value = 256;
 			Assert.AreEqual(128, slider.Value, "an out-of-range value is ignored");
 
-			typeof(Control).GetMethod("OnMouseDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-				.Invoke(slider, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 1000, 5, 0) });
+			Raise(slider, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 1000, 5, 0));
 			Assert.AreEqual(255, raised, "a drag past the end stops at MaxValue");
 
 			Message left = Message.Create(slider.Handle, 0x100, (IntPtr)37, IntPtr.Zero);
