@@ -138,6 +138,9 @@ namespace Tests
 			Activate();
 			Assert.AreEqual(value, Slider.Value, "activation reads the opacity the slider set");
 
+			Message timer = Message.Create(mGartevan.Handle, 0x113, (IntPtr)38, IntPtr.Zero);
+			Assert.IsFalse(mGartevan.PreFilterMessage(ref timer), "a timer whose id is the up arrow's code is no key");
+
 			Click(Get<ImageControl>("mResetAll"), MouseButtons.Left);
 			Assert.AreEqual(255, Slider.Value);
 			Slider.Value = 0;
@@ -191,6 +194,9 @@ namespace Tests
 			Assert.IsTrue(Slider.Visible);
 
 			Click(badge, MouseButtons.Left);
+			Message timer = Message.Create(panel.Handle, 0x113, (IntPtr)27, IntPtr.Zero);
+			mGartevan.PreFilterMessage(ref timer);
+			Assert.IsTrue(panel.Visible, "a timer whose id is Escape's code leaves the panel open");
 			Message escape = Message.Create(panel.Handle, 0x100, (IntPtr)27, IntPtr.Zero);
 			mGartevan.PreFilterMessage(ref escape);
 			Assert.IsFalse(panel.Visible);

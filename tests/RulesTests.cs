@@ -62,6 +62,9 @@ namespace Tests
 			Assert.AreEqual(128, slider.Value);
 			slider.Value = 256;
 			Assert.AreEqual(128, slider.Value, "an out-of-range value is ignored");
+			Slider other = new Slider();
+			other.IsActive = false;
+			Assert.AreEqual(128, slider.Value, "another slider keeps its own range");
 
 			Raise(slider, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 1000, 5, 0));
 			Assert.AreEqual(255, raised, "a drag past the end stops at MaxValue");
@@ -74,6 +77,7 @@ namespace Tests
 			slider.PreFilterMessage(ref up);
 			Assert.AreEqual(255 - step, slider.Value, "releasing the key does not move the knob again");
 			slider.Dispose();
+			other.Dispose();
 		}
 
 		[Test]

@@ -19,6 +19,8 @@ namespace Gartevan
 		private const int VK_UP = 38;
 		private const int VK_RIGHT = 39;
 		private const int VK_DOWN = 40;
+		private const int WM_KEYDOWN = 0x100;
+		private const int WM_KEYUP = 0x101;
 		private const int WM_NCHITTEST = 0x84;
 		private const int WM_NCLBUTTONDBLCLK = 0xA3;
 		private const int HTCAPTION = 2;
@@ -309,10 +311,14 @@ namespace Gartevan
 		/// <summary>
 		/// Returning true drops the message. Up and down arrows never get through, and left and
 		/// right only reach the slider while it has focus. While the licence key text has focus,
-		/// every key passes so it can be edited.
+		/// every key passes so it can be edited. Only key messages carry a key code in WParam, so
+		/// every other message passes.
 		/// </summary>
 		public bool PreFilterMessage(ref Message m)
 		{
+			if (m.Msg != WM_KEYDOWN && m.Msg != WM_KEYUP)
+				return false;
+
 			int vk = (int) m.WParam;
 
 			if (!mLicenseKey.IsLicensedKeyTextFocused)

@@ -16,15 +16,11 @@ namespace UI
 		private Image mMouseOverImage;
 		private Image mMouseDownImage;
 
-		/// <summary>
-		/// These fields are static, so every Slider instance shares activity, range, limits and
-		/// sliding state.
-		/// </summary>
-		private static bool mIsActive;
-		private static int mMaxValue;
-		private static int mMin;
-		private static int mMax;
-		private static bool mIsSliding;
+		private bool mIsActive;
+		private int mMaxValue;
+		private int mMin;
+		private int mMax;
+		private bool mIsSliding;
 		private ToolTip mTip;
 		private System.ComponentModel.IContainer components;
 		#region public properties
@@ -328,7 +324,10 @@ namespace UI
 					case 39: // right
 						  
 					case 9: // tab
-					   ControlPaint.DrawBorder(Graphics.FromHwnd(this.Handle), new Rectangle(0, 0, this.Width, this.Height), Color.Gray, ButtonBorderStyle.Dotted);
+						using (Graphics graphics = Graphics.FromHwnd(this.Handle))
+						{
+							ControlPaint.DrawBorder(graphics, new Rectangle(0, 0, this.Width, this.Height), Color.Gray, ButtonBorderStyle.Dotted);
+						}
 						if ((param == 37) || (param == 39))
 						{
 							// One arrow step is about a 33rd of the track. At the default 232 px
