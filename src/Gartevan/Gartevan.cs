@@ -61,7 +61,7 @@ namespace Gartevan
 			mOptions.UsageCount++;			
 
 			mWorkWindow = new WorkWindow(this.Handle, mMaxValue);
-			mWorkWindow.WorkWindowChanged += new WorkWindow.WorkWindowHandler(mGartevan_WorkWindowChanged);
+			mWorkWindow.WorkWindowChanged += new WorkWindow.WorkWindowHandler(mWorkWindow_WorkWindowChanged);
 
 			mHasJustLoaded = true;
 
@@ -135,7 +135,7 @@ namespace Gartevan
 		}
 
 		// ----- End-initializations -----
-		private void mGartevan_WorkWindowChanged(bool HasWorkWindow, int Value)
+		private void mWorkWindow_WorkWindowChanged(bool HasWorkWindow, int Value)
 		{
 			mSlider.IsActive = HasWorkWindow;
 			// With no work window the slider is greyed out and shows fully opaque.
