@@ -169,7 +169,7 @@ namespace Gartevan
 		private void mM1_Set()
 		{
 			// Stores the current slider level in the slot and shows it on the button.
-			mOptions.Memory1 = (int)mSlider.Value;
+			mOptions.Memory1 = mSlider.Value;
 			mM1.Value = mSlider.Value;
 		}
 
@@ -181,7 +181,7 @@ namespace Gartevan
 
 		private void mM2_Set()
 		{
-			mOptions.Memory2 = (int)mSlider.Value;
+			mOptions.Memory2 = mSlider.Value;
 			mM2.Value = mSlider.Value;
 		}
 
@@ -193,7 +193,7 @@ namespace Gartevan
 
 		private void mM3_Set()
 		{
-			mOptions.Memory3 = (int)mSlider.Value;
+			mOptions.Memory3 = mSlider.Value;
 			mM3.Value = mSlider.Value;
 		}
 

@@ -44,14 +44,14 @@ namespace UI
 			{
 				// Maps knob position to 0..MaxValue. With mMin 2 and mMax 209, Left 105 gives
 				// 103*100/207 = 49.76, which rounds to 50.
-				return (int)Math.Round((double)(mSlider.Left - mMin) * (double)mMaxValue / (mMax-mMin));
+				return (int)Math.Round((double)(mSlider.Left - mMin) * mMaxValue / (mMax-mMin));
 			}
 			set
 			{
 				// Out-of-range values are ignored. Setting the value does not raise ValueChanged.
 				if (value >= 0 && value <= mMaxValue)
 				{
-					mSlider.Left = (int)Math.Round((double)(mMax - mMin) * (double)value / mMaxValue) + mMin;
+					mSlider.Left = (int)Math.Round((double)(mMax - mMin) * value / mMaxValue) + mMin;
 					SetTip();
 				}
 			}
