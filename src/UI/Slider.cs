@@ -315,9 +315,9 @@ namespace UI
 		{
 			if (m.HWnd == this.Handle && m.Msg == 0x100)
 			{
-				int param = (int)m.WParam;
+				int vk = (int)m.WParam;
 
-				switch (param)
+				switch (vk)
 				{
 					case 37: // left
 						  
@@ -328,14 +328,14 @@ namespace UI
 						{
 							ControlPaint.DrawBorder(graphics, new Rectangle(0, 0, this.Width, this.Height), Color.Gray, ButtonBorderStyle.Dotted);
 						}
-						if ((param == 37) || (param == 39))
+						if ((vk == 37) || (vk == 39))
 						{
 							// One arrow step is about a 33rd of the track. At the default 232 px
 							// width with a 21 px knob: mMin 2, mMax 209, so (209-2)/33 = 6 px per
 							// press.
 							int offset = (mMax - mMin)/33;
 
-							if (param == 37)
+							if (vk == 37)
 							{
 								MoveSlider(mSlider.Left - offset);
 							}
